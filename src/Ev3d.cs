@@ -221,10 +221,9 @@ namespace ev3d {
                         nData[iPageM] = jCountM;
                     else return;
 
-                    // nPage is the count of "-1" lines from the first pass, which can exceed the
-                    // pages actually filled when "-1" lines repeat; the extra pages keep nData of
-                    // 0.
-                    nPage  = iCount;
+                    // nPage is the count of pages opened by the second pass; repeated "-1" lines
+                    // share one page, so it can be less than the count of "-1" lines.
+                    nPage  = iPageM + 1;
                     Data  = new ev3d_t[nPage][];
                     for(int i = 0;i < nPage;i++){
                         Data[i] = new ev3d_t[nData[i]];
