@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace ev3d {
     public partial class Ev3d : Form 
@@ -568,7 +569,7 @@ namespace ev3d {
 
         private void mouseWheel(object sender, MouseEventArgs e)
         {
-            int i = e.Delta * SystemInformation.MouseWheelScrollLines / 120;
+            double i = e.Delta * SystemInformation.MouseWheelScrollLines / 120.0;
             // Only the wheel direction matters; each notch event zooms by a factor of 1.1 whatever
             // the delta size.
             Gfctr *= (i > 0) ? 1.1 : 1.0 / 1.1;
@@ -613,9 +614,10 @@ namespace ev3d {
                 int wide = picEv.Width, height = picEv.Height;
                 Bitmap bmp = new Bitmap(wide, height);
 
-                Graphics g = Graphics.FromImage(bmp);
-                g.Clear(picEv.BackColor);
-                PicEv3d_Paint(g);
+                using (Graphics g = Graphics.FromImage(bmp)) {
+                    g.Clear(picEv.BackColor);
+                    PicEv3d_Paint(g);
+                }
 
                 DataObject data = new DataObject();
                 data.SetData(bmp);
@@ -663,12 +665,12 @@ namespace ev3d {
                     }
 
                     int wide = picEv.Width, height = picEv.Height;
-                    Bitmap bmp = new Bitmap(wide, height);
-
-                    Graphics g = Graphics.FromImage(bmp);
-                    g.Clear(picEv.BackColor);
-                    PicEv3d_Paint(g);
-                    bmp.Save(filename, saveFormat);
+                    using (Bitmap bmp = new Bitmap(wide, height))
+                    using (Graphics g = Graphics.FromImage(bmp)) {
+                        g.Clear(picEv.BackColor);
+                        PicEv3d_Paint(g);
+                        bmp.Save(filename, saveFormat);
+                    }
                 }
                 catch (Exception ex) {
                     MessageBox.Show(ex.Message);
@@ -733,8 +735,8 @@ namespace ev3d {
 
                             case "Angle":
                                 // A failed parse sets the angle to 0, not back to its default.
-                                double.TryParse(bufs[0], out Theta);
-                                double.TryParse(bufs[1], out Phi);
+                                double.TryParse(bufs[0], NumberStyles.Float, CultureInfo.InvariantCulture, out Theta);
+                                double.TryParse(bufs[1], NumberStyles.Float, CultureInfo.InvariantCulture, out Phi);
 
                                 break;
                         }
@@ -757,7 +759,7 @@ namespace ev3d {
                     mysw.WriteLine("Version={0},{1}", v1.Major, v1.Minor);
                     mysw.WriteLine("Window={0},{1},{2},{3}", Left, Top,
                                                              picEv.Width, picEv.Height);
-                    mysw.WriteLine("Angle={0},{1}", Theta, Phi);
+                    mysw.WriteLine(string.Format(CultureInfo.InvariantCulture, "Angle={0},{1}", Theta, Phi));
                 }
                 catch (Exception er) {
                     MessageBox.Show(er.Message, "WriteIni");

@@ -194,6 +194,9 @@ namespace ev3d.Tests {
             Item(f, "TsbInit").PerformClick();
             Mouse(f, "MouseWheel", MouseButtons.None, 0, 0, -120);
             Assert.InRange(Extent(Picture(f), Color.Red).Width, 45, 47);
+            // A touchpad step below one notch still zooms in.
+            Mouse(f, "MouseWheel", MouseButtons.None, 0, 0, 30);
+            Assert.InRange(Extent(Picture(f), Color.Red).Width, 49, 52);
         }
 
         [Fact]
