@@ -178,7 +178,6 @@ namespace ev3d {
                     for (int i = 0; i < bufl.Length; i++) {
                         if (bufl[i] == string.Empty) continue;
 
-                        string[] bufw = Word.Split(bufl[i]);
                         // First pass only counts "-1" page markers; text records ("-3", "-4") own
                         // the following line as their string, so that line is skipped and never
                         // mistaken for a marker.
@@ -327,7 +326,6 @@ namespace ev3d {
             }
             pen.Dispose();
 
-            int nMes = 0;
             float xMes = 5.0f, yMes = 5.0f;
             for(int i = 0;i < nData[iPage];i++){
                 if (Data[iPage][i].idx == -4) {
@@ -341,7 +339,6 @@ namespace ev3d {
                     // Labels stack downward from the top-left corner, each line spaced at 1.7
                     // times its font size.
                     yMes += 1.7f * size;
-                    nMes++;
 
                     brush.Dispose();
                     font.Dispose();
