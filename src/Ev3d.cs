@@ -389,8 +389,8 @@ namespace ev3d {
                     for (int j = 0; j < 3; j++) {
                         // Edges of a triangle p0-p1, p1-p2, p2-p0, closing back to the first
                         // vertex.
-                        int k0 = (j == 0 ? 0 : (j == 1 ? 1 : 2));
-                        int k1 = (j == 0 ? 1 : (j == 1 ? 2 : 0));
+                        int k0 = j;
+                        int k1 = (j + 1) % 3;
 
                         Line[iLine].pos[0, 0] = Data[iPage][i].xvt[k0];
                         Line[iLine].pos[0, 1] = Data[iPage][i].yvt[k0];
@@ -407,8 +407,8 @@ namespace ev3d {
                 else if (Data[iPage][i].idx == 4) { //quadrangle p1p2p3p4-p5
                     for (int j = 0; j < 4; j++) {
                         // Edges of a quadrangle p0-p1, p1-p2, p2-p3, p3-p0.
-                        int k0 = (j == 2 ? 2 : (j == 1 ? 1 : (j == 0 ? 0 : 3)));
-                        int k1 = (j == 2 ? 3 : (j == 1 ? 2 : (j == 0 ? 1 : 0)));
+                        int k0 = j;
+                        int k1 = (j + 1) % 4;
 
                         Line[iLine].pos[0, 0] = Data[iPage][i].xvt[k0];
                         Line[iLine].pos[0, 1] = Data[iPage][i].yvt[k0];
